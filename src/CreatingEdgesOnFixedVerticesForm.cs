@@ -43,7 +43,7 @@ namespace AddingEdgesWithFixedVertices
         private void DrawVertices(Graphics g)
         {
             int i = 1;
-            Graphics gg = this.CreateGraphics();
+            Graphics gg = g;
             Brush br = new SolidBrush(Color.Black);
             Font font = new Font("Arial", 12);
             Brush fontBrush = new SolidBrush(Color.White);
@@ -62,6 +62,7 @@ namespace AddingEdgesWithFixedVertices
                 }
                 i++;
             }
+            br.Dispose(); font.Dispose(); fontBrush.Dispose(); drawFormat.Dispose(); p_fv.Dispose();
         }
 
         private void DrawEdges(Graphics g)
@@ -75,6 +76,7 @@ namespace AddingEdgesWithFixedVertices
                     if (adjacencyMatrix[i, j] > 0)
                         g.DrawLine(p, vertexPositions[i], vertexPositions[j]);
             } 
+            p.Dispose();
         }
         private void IsVertex(object sender, MouseEventArgs e)
         {

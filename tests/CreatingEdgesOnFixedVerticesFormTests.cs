@@ -29,6 +29,18 @@ namespace AddingEdgesWithFixedVertices
                 }
             }
 
+            // Paints the form through OnPaint into a white bitmap, the way a repaint hands it its Graphics.
+            public Color PaintedPixelAt(int x, int y)
+            {
+                using (var bitmap = new Bitmap(ClientSize.Width, ClientSize.Height))
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.White);
+                    OnPaint(new PaintEventArgs(g, ClientRectangle));
+                    return bitmap.GetPixel(x, y);
+                }
+            }
+
             static void Pump()
             {
                 for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
@@ -61,6 +73,7 @@ namespace AddingEdgesWithFixedVertices
                 for (int v = 0; v < Vertices.Length; v++)
                 {
                     Assert.True(IsBlack(form.PixelAt(Vertices[v].X, Vertices[v].Y + 15)), "vertex " + (v + 1));
+                    Assert.True(IsBlack(form.PaintedPixelAt(Vertices[v].X, Vertices[v].Y + 15)), "painted vertex " + (v + 1));
                     Assert.False(Outlined(form, v));
                 }
                 Assert.False(EdgeDrawn(form, 0, 1));
