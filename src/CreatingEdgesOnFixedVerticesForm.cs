@@ -9,8 +9,8 @@ namespace AddingEdgesWithFixedVertices
     {
         private const int vertexWidth = 40;
         private int[,] adjacencyMatrix;
-        private int isSecondVertex = -1;
-        private int isFirstVertex = -1;
+        private int secondVertex = -1;
+        private int firstVertex = -1;
         private List<Point> vertexPositions = new List<Point>
         {
             new Point(165, 242), new Point(288, 125), new Point(621, 125),
@@ -56,7 +56,7 @@ namespace AddingEdgesWithFixedVertices
                 gg.FillEllipse(br, point.X - 20 , point.Y - 20, vertexWidth, vertexWidth);
                 // Labels run from 1 while j is the 0-based index.
                 gg.DrawString(i.ToString(), font, fontBrush, point.X, point.Y, drawFormat);
-                if(j == isFirstVertex || j == isSecondVertex)
+                if(j == firstVertex || j == secondVertex)
                 {
                     gg.DrawEllipse(p_fv, point.X - 20, point.Y - 20, vertexWidth, vertexWidth);
                 }
@@ -90,18 +90,18 @@ namespace AddingEdgesWithFixedVertices
                 // (175, 242) is 10 from vertex 0 and hits.
                 if (r <= 20)
                 {                
-                    if (isFirstVertex == -1)
+                    if (firstVertex == -1)
                     {
-                        isFirstVertex = i;
+                        firstVertex = i;
                     }
-                    else if (isFirstVertex != i)
+                    else if (firstVertex != i)
                     {
-                        isSecondVertex = i;
-                        AddEdge(isFirstVertex, isSecondVertex);
+                        secondVertex = i;
+                        AddEdge(firstVertex, secondVertex);
                         // Both are reset before the repaint, so after an edge is added no vertex
                         // is outlined.
-                        isFirstVertex = -1;
-                        isSecondVertex = -1;
+                        firstVertex = -1;
+                        secondVertex = -1;
                     }
                     this.Invalidate();
                     return;
