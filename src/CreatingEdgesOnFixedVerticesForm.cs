@@ -43,7 +43,6 @@ namespace AddingEdgesWithFixedVertices
         private void DrawVertices(Graphics g)
         {
             int i = 1;
-            Graphics gg = g;
             Brush br = new SolidBrush(Color.Black);
             Font font = new Font("Arial", 12);
             Brush fontBrush = new SolidBrush(Color.White);
@@ -53,12 +52,12 @@ namespace AddingEdgesWithFixedVertices
             {
                 var point = vertexPositions[j];
                 // Offsetting by 20 centres the 40-wide circle on the point.
-                gg.FillEllipse(br, point.X - 20 , point.Y - 20, vertexWidth, vertexWidth);
+                g.FillEllipse(br, point.X - 20 , point.Y - 20, vertexWidth, vertexWidth);
                 // Labels run from 1 while j is the 0-based index.
-                gg.DrawString(i.ToString(), font, fontBrush, point.X, point.Y, drawFormat);
+                g.DrawString(i.ToString(), font, fontBrush, point.X, point.Y, drawFormat);
                 if(j == firstVertex || j == secondVertex)
                 {
-                    gg.DrawEllipse(p_fv, point.X - 20, point.Y - 20, vertexWidth, vertexWidth);
+                    g.DrawEllipse(p_fv, point.X - 20, point.Y - 20, vertexWidth, vertexWidth);
                 }
                 i++;
             }
